@@ -1,0 +1,3 @@
+public class GameStateManager {
+	public static int selectedMotorIndex;
+}

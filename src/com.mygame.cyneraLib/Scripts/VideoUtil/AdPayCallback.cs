@@ -39,6 +39,8 @@ public class AdPayCallback : MonoBehaviour {
                 {
                     if (callback_Str != null)
                         callback_Str(str[2]);
+                    if (callback_Int != null)
+                        callback_Int(int.Parse(str[1]));
 					callback_Int = null;
 					callback_Str = null;
 				}

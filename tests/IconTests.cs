@@ -127,6 +127,7 @@ public class IconTests : HostTest {
 	public void LoadingImagesFollowEachOtherEveryTenSecondsUntilStopped() {
 		ad.StartShowLoading();
 		Engine.Frame(10);
+		Assert.Equal("showVideoIcon loading1_icon 1 50 50 1280 720 False", Last);
 		Assert.Equal("loading1_icon", Adunion4Unity.iconName);
 		Engine.Frame(5);
 		Assert.Equal("loading1_icon", Adunion4Unity.iconName);

@@ -464,7 +464,7 @@ public class Adunion4Unity
 			ShowVideoIcon (imgName, "25", 10, 9, 201, 80, false);
 		}else if(imgName.Contains("cbn_icon") || imgName.Contains("cbz_icon") ||imgName.Contains("ford_icon")){
 			ShowVideoIcon (imgName, "26", 50, 50, 722, 400, false);
-		}else if(imgName.Equals("loading_icon")){
+		}else if(imgName.Contains("loading")){
 			ShowVideoIcon (imgName, "1", 50, 50, 1280, 720, false);
 		}else if(imgName.Contains("moto_icon")){
 			ShowVideoIcon (imgName, "26", 90, 20, 300, 119, false);

@@ -14,7 +14,7 @@ public class Adunion4Unity
 	//ad
 	private static Adunion4Unity mInstance;
 
-	private readonly string AdndroidAdPackageName = "com.oldaimport.AriLienOld";
+	private readonly string AndroidAdClassName = "com.oldaimport.AriLienOld";
 	private readonly string AndroidPayClassName = "edccom.mostold.PayLikeOldst";
 
 	private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
@@ -23,7 +23,7 @@ public class Adunion4Unity
 
 	private AndroidJavaClass mAndroidPayClass;
 
-	private AndroidJavaObject mAdnroidGameObj;
+	private AndroidJavaObject mAndroidGameObj;
 
 	private AndroidJavaObject mActivity;
 
@@ -47,9 +47,9 @@ public class Adunion4Unity
 	public static bool hide = false;
 
 	//prizes
-	private readonly String PRZIE_NAME1 = "CBZ 250Y";
-	private readonly String PRZIE_NAME2 = "CBN 1000R";
-	private readonly String PRZIE_NAME3 = "HD FROD";
+	private readonly String PRIZE_NAME1 = "CBZ 250Y";
+	private readonly String PRIZE_NAME2 = "CBN 1000R";
+	private readonly String PRIZE_NAME3 = "HD FROD";
 
 	private String prefs_str1 = "prize1";
 	private String prefs_str2 = "prize2";
@@ -61,7 +61,7 @@ public class Adunion4Unity
 	
 	#endregion
 	#region Game Reborn
-	private readonly string[] blurry = new string[]{"cbn_icon","cbz_icon","ford_icon"};
+	private readonly string[] prizeIcons = new string[]{"cbn_icon","cbz_icon","ford_icon"};
 	#endregion
 
 	/// <summary>
@@ -88,7 +88,7 @@ public class Adunion4Unity
 	private void Init()
 	{
 		if (mAndroidAdClass == null)
-			mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+			mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
 		if (mAndroidPayClass == null)
 			mAndroidPayClass = new AndroidJavaClass(AndroidPayClassName);
 
@@ -115,12 +115,12 @@ public class Adunion4Unity
 		gameObject.AddComponent<AdVedioCallBack>();
 
 		//pay callback gameobj
-		GameObject gameObject1 = new GameObject ();
-		gameObject1.name = "PayCallback";
+		GameObject payGameObject = new GameObject ();
+		payGameObject.name = "PayCallback";
 		if(mAndroidPayClass != null)
-			mAndroidPayClass.CallStatic("setHandleName", gameObject1.name);
+			mAndroidPayClass.CallStatic("setHandleName", payGameObject.name);
 
-		gameObject1.AddComponent<AdPayCallback>();
+		payGameObject.AddComponent<AdPayCallback>();
 	}
 
 	//set ad callback method name
@@ -295,7 +295,7 @@ public class Adunion4Unity
 	}
 
 	public bool CheckPushedIconName(){
-		foreach (var icon in blurry) {
+		foreach (var icon in prizeIcons) {
 			if(Adunion4Unity.iconName.Contains(icon))
 				return true;
 		}
@@ -372,29 +372,29 @@ public class Adunion4Unity
 		int num3 = PlayerPrefs.GetInt (prefs_str3, 5);
 		if (num1 > 1) {
 			PlayerPrefs.SetInt (prefs_str1, num1 - 1);
-			Adunion4Unity.Instance.Toast ("The prize " + PRZIE_NAME1 + " left:" + (num1 - 1) + " to unlock!");
+			Adunion4Unity.Instance.Toast ("The prize " + PRIZE_NAME1 + " left:" + (num1 - 1) + " to unlock!");
 			Adunion4Unity.Instance.ShowWeaponIcon ();
 		} else if (num1 == 1 ) {
 			PlayerPrefs.SetInt (prefs_str1, num1 - 1);
-			Adunion4Unity.Instance.Toast ("Congratulations!\nThe Prize:" + PRZIE_NAME1 + " Unlocked!");
+			Adunion4Unity.Instance.Toast ("Congratulations!\nThe Prize:" + PRIZE_NAME1 + " Unlocked!");
 			act.Invoke ();
 			HiddenVideoIcon ();
 		}else if (num2 > 1 ) {
 			PlayerPrefs.SetInt (prefs_str2, num2 - 1);
-			Adunion4Unity.Instance.Toast ("The prize " + PRZIE_NAME2 + " left:" + (num2 - 1) + " to unlock!");
+			Adunion4Unity.Instance.Toast ("The prize " + PRIZE_NAME2 + " left:" + (num2 - 1) + " to unlock!");
 			Adunion4Unity.Instance.ShowWeaponIcon ();
 		} else if (num2 == 1 ){
 			PlayerPrefs.SetInt (prefs_str2, num2 - 1);
-			Adunion4Unity.Instance.Toast ("Congratulations!\nThe Prize:" + PRZIE_NAME2 + " Unlocked!");
+			Adunion4Unity.Instance.Toast ("Congratulations!\nThe Prize:" + PRIZE_NAME2 + " Unlocked!");
 			act.Invoke ();
 			HiddenVideoIcon ();
 		}else if (num3 > 1 ) {
 			PlayerPrefs.SetInt (prefs_str3, num3 - 1);
-			Adunion4Unity.Instance.Toast ("The prize " + PRZIE_NAME3 + " left:" + (num3 - 1) + " to unlock!");
+			Adunion4Unity.Instance.Toast ("The prize " + PRIZE_NAME3 + " left:" + (num3 - 1) + " to unlock!");
 			Adunion4Unity.Instance.ShowWeaponIcon ();
 		} else if (num3 == 1 ){
 			PlayerPrefs.SetInt (prefs_str3, num3 - 1);
-			Adunion4Unity.Instance.Toast ("Congratulations!\nThe Prize:" + PRZIE_NAME3 + " Unlocked!");
+			Adunion4Unity.Instance.Toast ("Congratulations!\nThe Prize:" + PRIZE_NAME3 + " Unlocked!");
 			act.Invoke ();
 			HiddenVideoIcon ();
 		}
@@ -430,10 +430,10 @@ public class Adunion4Unity
 
 	//temp reborn
 	public bool OnBtnClick(GameObject temp){
-		string cbuttonName = temp.name;
-		Debug.Log("+ _ + Click "+ cbuttonName);
+		string buttonName = temp.name;
+		Debug.Log("+ _ + Click "+ buttonName);
 		
-		switch (cbuttonName)
+		switch (buttonName)
 		{
 			
 			case ("Button - Social"):

@@ -542,21 +542,16 @@ public class Adunion4Unity
 	public static System.Int64 ConvertDataTimeLong()
 	{
 		System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
-		System.Int64 retval = 0;
 
 		//你的时间
-		var t = (DateTime.Now - startTime);
-		retval = (System.Int64)(t).TotalSeconds;
-		return retval;
+		return (System.Int64)(DateTime.Now - startTime).TotalSeconds;
 	}
 	
 	public static System.Int64 GetFakeServerTime()
 	{
 		System.DateTime time = new System.DateTime(1970, 1, 1);
-		System.Int64 retval = 0;
 		//你的时间
-		retval = (DateTime.Now - time).Ticks / 10000000;
-		return retval;
+		return (DateTime.Now - time).Ticks / TimeSpan.TicksPerSecond;
 	}
 
 	#endregion

@@ -567,7 +567,7 @@ public class Adunion4Unity
 		
 		}
 
-	#region Tas
+	#region Task
 
 	public void ShowMotoIcon(int index){
 		int phase = PlayerPrefs.GetInt("MotoIndex",0);
